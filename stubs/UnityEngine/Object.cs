@@ -86,6 +86,7 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
+		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 	}
 
 	public class Behaviour : Component {
@@ -113,6 +114,7 @@ namespace UnityEngine {
 			}
 		}
 
+		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 	}
 
