@@ -36,7 +36,6 @@ namespace UnityEngine {
 	/// <summary>Kept as its Euler angles, each in [0, 360) as Unity reports them; nothing here composes rotations.</summary>
 	public struct Quaternion {
 		public Vector3 eulerAngles { get; private set; }
-		public static Quaternion identity => default;
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(Wrap(x), Wrap(y), Wrap(z)) };
 		static float Wrap(float angle) => (angle % 360 + 360) % 360;
 		public override string ToString() => eulerAngles.ToString();
