@@ -30,6 +30,9 @@ public class trailrendstikman : MonoBehaviour { // скрипт трейлера
 		}
 		if (trail==false && time > mtime) { // уменьшение остатка трейлера
 			time -= 0.1f;
+			if (time < mtime) { // not below the minimum
+				time = mtime;
+			}
 		}
 		}
 }

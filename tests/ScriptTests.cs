@@ -164,7 +164,7 @@ public class ScriptTests {
 		Assert.InRange(Find("trail").GetComponent<TrailRenderer>().time, 1, 1.1f);
 		Find("body").GetComponent<Rigidbody2D>().velocity = new Vector2(20, 0);
 		Frames(15);
-		Assert.True(Find("trail").GetComponent<TrailRenderer>().time <= 0);
+		Assert.Equal(0, Find("trail").GetComponent<TrailRenderer>().time);
 	}
 
 	[Fact]
