@@ -36,11 +36,11 @@ public class FlipScorer : MonoBehaviour {
 					// backfl.
 					if (BackContact == 1 && FrontContact == 1) {
 						backfl += 1;
-						Transform newBlock = Instantiate(znach, gameObject.transform.position, transform.rotation);
+						Instantiate(znach, gameObject.transform.position, transform.rotation);
 					}
 					if (BackContact == -1 && FrontContact == -1) {
 						FrontFlipCount += 1;
-						Transform newBlock = Instantiate(znach, gameObject.transform.position, transform.rotation);
+						Instantiate(znach, gameObject.transform.position, transform.rotation);
 					}
 					// Landing upright always clears both markers, so a partial turn never carries
 					// into the next flip.
@@ -80,11 +80,11 @@ public class FlipScorer : MonoBehaviour {
 			if (gameObject.transform.rotation.eulerAngles.z < 10f || gameObject.transform.rotation.eulerAngles.z > 350f) {
 				if (BackContact == 1 && FrontContact == 1) {
 					backfl += 1;
-					Transform newBlock = Instantiate(znach, gameObject.transform.position, transform.rotation);
+					Instantiate(znach, gameObject.transform.position, transform.rotation);
 				}
 				if (BackContact == -1 && FrontContact == -1) {
 					FrontFlipCount += 1;
-					Transform newBlock = Instantiate(znach, gameObject.transform.position, transform.rotation);
+					Instantiate(znach, gameObject.transform.position, transform.rotation);
 				}
 				FrontContact = 0;
 				BackContact = 0;
