@@ -36,8 +36,8 @@ public class ExplosiveCharge : MonoBehaviour { // скрипт объекта-д
 		gameObject.transform.GetChild(0).gameObject.GetComponent<PointEffector2D>().enabled = true;
 		gameObject.transform.GetChild(0).gameObject.GetComponent<CircleCollider2D>().enabled = true;
 		// The effect is spawned at ten times the charge's scale, e.g. a scale of 0.5 gives 5.
-		Transform qwe = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
-		qwe.gameObject.transform.localScale =gameObject.transform.localScale*10;
+		Transform effect = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
+		effect.gameObject.transform.localScale =gameObject.transform.localScale*10;
 		yield return new WaitForSeconds (trel); 
 		Destroy (gameObject);
 		IsReloaded = true;
@@ -48,8 +48,8 @@ public class ExplosiveCharge : MonoBehaviour { // скрипт объекта-д
 		// sill2 0.5 against a threshold of 4 explodes.
 		if (tnt.relativeVelocity.magnitude * sill2 >= ImpactThreshold) {
 			AudioSource.PlayClipAtPoint (boomsound, transform.position,1e13f);
-			Transform qwe = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
-			qwe.gameObject.transform.localScale =gameObject.transform.localScale*10; // эффект взрыва
+			Transform effect = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
+			effect.gameObject.transform.localScale =gameObject.transform.localScale*10; // эффект взрыва
 			// Targets are searched again on every explosion, so objects spawned after Start are
 			// included.
 			obj = GameObject.FindGameObjectsWithTag ("car"); // машины
@@ -84,8 +84,8 @@ public class ExplosiveCharge : MonoBehaviour { // скрипт объекта-д
 	/// </summary>
 	void OnMouseDown(){ // взрыв при нажатии на динамитную кнопку
 		AudioSource.PlayClipAtPoint (boomsound, transform.position,1e13f);
-		Transform qwe = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
-		qwe.gameObject.transform.localScale =gameObject.transform.localScale*10; // вызов эффкта взрыва
+		Transform effect = Instantiate (EffectPrefab, gameObject.transform.position, transform.rotation);
+		effect.gameObject.transform.localScale =gameObject.transform.localScale*10; // вызов эффкта взрыва
 		obj = GameObject.FindGameObjectsWithTag ("car"); // создание массива машин
 		PlayerObjects = GameObject.FindGameObjectsWithTag ("Player"); // создание массива игроков
 		for (int i = 0; i < PlayerObjects.Length; i++) { // взаимодействие взрыва с игроком
