@@ -17,13 +17,13 @@ public class BlinkingSprite : MonoBehaviour { // скрипт мигающего
 		if (dest > 0) { // включается таймер уничтожения
 			Destroy (gameObject, dest);
 		}
-		StartCoroutine (tagg(trel));//включается корутина моргания объекта 
+		StartCoroutine (blink(trel));//включается корутина моргания объекта 
 	}
 	/// <summary>
 	/// Each pass starts a fresh coroutine rather than looping; with trel of zero it waits one frame
 	/// per pass, so it blinks every frame.
 	/// </summary>
-	IEnumerator tagg(float trel)
+	IEnumerator blink(float trel)
 	{ // объект затухает на время, равное времени перезарядки
 		// Starting from 1, the first flip gives -1, so the sprite is shown first and hidden on the
 		// next pass.
@@ -36,7 +36,7 @@ public class BlinkingSprite : MonoBehaviour { // скрипт мигающего
 		}
 		yield return new WaitForSeconds (trel);
 		// после прохождения конкретного количества времени корутина включается с начала
-		StartCoroutine (tagg (trel));
+		StartCoroutine (blink (trel));
 	}
 	void Update () 
 	{
