@@ -26,62 +26,62 @@ public class stikma : MonoBehaviour
 
 		// JointMotor2D is a struct, so the copy must be written back to the joint for the change
 		// to take effect.
-		JointMotor2D mr = gameObject.transform.GetChild(7).GetComponent<HingeJoint2D>().motor;
-		mr.motorSpeed = 0;
-		mr.maxMotorTorque = 3;
-		gameObject.transform.GetChild(7).GetComponent<HingeJoint2D>().motor = mr;
+		JointMotor2D mrr = gameObject.transform.GetChild(7).GetComponent<HingeJoint2D>().motor;
+		mrr.motorSpeed = 0;
+		mrr.maxMotorTorque = 3;
+		gameObject.transform.GetChild(7).GetComponent<HingeJoint2D>().motor = mrr;
 		JointMotor2D mrrs = gameObject.transform.GetChild(10).GetComponent<HingeJoint2D>().motor;
 		mrrs.motorSpeed = 0;
 		mrrs.maxMotorTorque = 3;
 		gameObject.transform.GetChild(10).GetComponent<HingeJoint2D>().motor = mrrs;
 		// Copies the 7 and 10 motors onto 8 and 9; the blocks just below then overwrite 8 and 9
 		// with the same idle values.
-		gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor = mr;
+		gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor = mrr;
 		gameObject.transform.GetChild(9).GetComponent<HingeJoint2D>().motor = mrrs;
 
-		JointMotor2D mrt = gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor;
-		mrt.motorSpeed = 0;
-		mrt.maxMotorTorque = 3;
-		gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor = mrt;
-		JointMotor2D mre = gameObject.transform.GetChild(9).GetComponent<HingeJoint2D>().motor;
-		mre.motorSpeed = 0;
-		mre.maxMotorTorque = 3;
-		gameObject.transform.GetChild(9).GetComponent<HingeJoint2D>().motor = mre;
+		JointMotor2D m = gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor;
+		m.motorSpeed = 0;
+		m.maxMotorTorque = 3;
+		gameObject.transform.GetChild(8).GetComponent<HingeJoint2D>().motor = m;
+		JointMotor2D m1 = gameObject.transform.GetChild(9).GetComponent<HingeJoint2D>().motor;
+		m1.motorSpeed = 0;
+		m1.maxMotorTorque = 3;
+		gameObject.transform.GetChild(9).GetComponent<HingeJoint2D>().motor = m1;
 
-		JointMotor2D mrq = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().motor;
+		JointMotor2D m3 = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().motor;
 		// The 380/0 pair has min above max and is stored while useLimits is false, so it has no
 		// effect until limits are turned on.
-		JointAngleLimits2D ls = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits; //ограничения угла
-		ls.min = 380;
-		ls.max = 0;
-		mrq.motorSpeed = 0;
-		mrq.maxMotorTorque = 1.5f;
-		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().motor = mrq;
+		JointAngleLimits2D l = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits; //ограничения угла
+		l.min = 380;
+		l.max = 0;
+		m3.motorSpeed = 0;
+		m3.maxMotorTorque = 1.5f;
+		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().motor = m3;
 		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().useLimits = false;
-		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits = ls;
+		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits = l;
 
-		JointMotor2D mrw = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().motor;
-		JointAngleLimits2D lr = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits;
-		lr.min = 380;
-		lr.max = 0;
-		mrw.motorSpeed = 0;
-		mrw.maxMotorTorque = 1.5f;
-		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().motor = mrw;
+		JointMotor2D m4 = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().motor;
+		JointAngleLimits2D l1 = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits;
+		l1.min = 380;
+		l1.max = 0;
+		m4.motorSpeed = 0;
+		m4.maxMotorTorque = 1.5f;
+		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().motor = m4;
 		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().useLimits = false;
-		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits = lr;
+		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits = l1;
 
 		// Replaces the limits on 3 and 6 with a range of plus or minus 100000000 degrees, which
 		// never binds even if useLimits is later enabled.
-		JointAngleLimits2D lrs = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits;
-		lrs.max = 100000000;
-		lrs.min = -100000000;
-		JointAngleLimits2D ls1 = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits;
-		ls1.max = 100000000;
-		ls1.min = -100000000;
+		JointAngleLimits2D l2 = gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits;
+		l2.max = 100000000;
+		l2.min = -100000000;
+		JointAngleLimits2D l3 = gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits;
+		l3.max = 100000000;
+		l3.min = -100000000;
 		// The structs are cross-assigned, the one read from child 6 going to child 3 and the
 		// reverse; both carry the same huge range, so the result is identical.
-		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits = lrs;
-		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits = ls1;
+		gameObject.transform.GetChild(3).GetComponent<HingeJoint2D>().limits = l2;
+		gameObject.transform.GetChild(6).GetComponent<HingeJoint2D>().limits = l3;
 	}
 	/// <summary>
 	/// Does nothing unless EnableSecondaryMotors has set acts; it must be called again each time
