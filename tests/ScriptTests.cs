@@ -6,7 +6,7 @@ using Xunit;
 // The stand-in holds one scene for the process: one test at a time, each on a fresh scene.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the example's scene and the stand-in's frame loop.</summary>
+/// <summary>Each script through the example's scene and the stand-in's frame loop.</summary>
 public class ScriptTests {
 	static readonly (float, float)[] Idle = { (0, 1.5f), (0, 1.5f), (0, 3), (0, 3), (0, 3), (0, 3) };
 
